@@ -18,6 +18,7 @@ namespace ObneRia.Nop.Framework.Controllers
         protected IList<ProductDetailsModel.ProductAttributeModel> RetrieveProductAttributeModelsWithColorSquares(int[] productIds, int productAttributeId)
         {
             var models = new List<ProductDetailsModel.ProductAttributeModel>();
+            var attributeName = this.productAttributeService.GetProductAttributeById(productAttributeId)?.Name;
             foreach (var productId in productIds)
             {
                 var mapping = this.productAttributeService.GetProductAttributeMappingsByProductId(productId)
@@ -31,7 +32,7 @@ namespace ObneRia.Nop.Framework.Controllers
                 {
                     ProductId = productId,
                     ProductAttributeId = productAttributeId,
-                    Name = this.productAttributeService.GetProductAttributeById(productAttributeId)?.Name,
+                    Name = attributeName,
                     Values = this.productAttributeService.GetProductAttributeValues(mapping.Id)
                         .Select(v => new ProductDetailsModel.ProductAttributeValueModel { Id = v.Id, Name = v.Name, ColorSquaresRgb = v.ColorSquaresRgb })
                         .ToList()
