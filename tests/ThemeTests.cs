@@ -92,6 +92,7 @@ public class ThemeTests : IDisposable
         Assert.DoesNotContain("data-productid=\"3\"", squares);
         Assert.DoesNotContain("data-productid=\"4\"", squares);
         Assert.Empty(await this.RetrieveColorSquares("[]"));
+        Assert.Empty(await this.Post("/PacificTheme/RetrieveColorSquares", "", "application/json"));
         Assert.Empty(await this.client.GetStringAsync("/PacificTheme/RetrieveColorSquares"));
         Assert.Contains("RetrieveColorSquares", await this.client.GetStringAsync("/Widget?widgetZone=pacific_color_squares"));
     }

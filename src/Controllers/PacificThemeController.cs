@@ -40,7 +40,7 @@ namespace ObneRia.Theme.Pacific.Controllers
             IList<ProductDetailsModel.ProductAttributeModel> productAttributeModels = new List<ProductDetailsModel.ProductAttributeModel>();
             // If the list is null or empty, or no attribute is set, the view gets an empty list
             // instead of null.
-            if (data.ProductIds != null && data.ProductIds.Length > 0 && this._pacificThemeSettings.ProductAttributeId > 0)
+            if (data?.ProductIds != null && data.ProductIds.Length > 0 && this._pacificThemeSettings.ProductAttributeId > 0)
             {
                 productAttributeModels = this.RetrieveProductAttributeModelsWithColorSquares(data.ProductIds, this._pacificThemeSettings.ProductAttributeId);
             }
