@@ -3,6 +3,7 @@ namespace ObneRia.Theme.Pacific.Components
     using Microsoft.AspNetCore.Mvc;
     using ObneRia.Nop.Framework.Components;
     using ObneRia.Theme.Pacific.Domain;
+    using ObneRia.Theme.Pacific.Infrastructure.Constants;
     using System;
 
     [ViewComponent(Name = "PacificTheme")]
@@ -11,7 +12,7 @@ namespace ObneRia.Theme.Pacific.Components
         private readonly PacificThemeSettings _pacificThemeSettings;
 
         public PacificThemeComponent(PacificThemeSettings pacificThemeSettings)
-            : base("ObneRia.Theme.Pacific", pacificThemeSettings)
+            : base(Plugin.FolderName, pacificThemeSettings)
         {
             this._pacificThemeSettings = pacificThemeSettings;
         }
@@ -23,7 +24,7 @@ namespace ObneRia.Theme.Pacific.Components
             if (string.Compare(widgetZone, "pacific_color_squares", StringComparison.OrdinalIgnoreCase) == 0 &&
                 this._pacificThemeSettings.ProductAttributeId > 0)
             {
-                return this.View(@"~/Plugins/ObneRia.Theme.Pacific/Views/Components/PacificTheme/_ColorSquareWidget.cshtml");
+                return this.View(Plugin.ColorSquareWidget);
             }
 
             // This zone matches case-insensitively using invariant culture.
@@ -46,7 +47,7 @@ namespace ObneRia.Theme.Pacific.Components
             {
                 var subCategories = this.PrepareCategorySimpleModel(categoryId);
 
-                return this.View<global::Nop.Web.Models.Catalog.CategorySimpleModel>(@"~/Plugins/ObneRia.Theme.Pacific/Views/Components/PacificTheme/SubcategoriesList.cshtml", subCategories);
+                return this.View<global::Nop.Web.Models.Catalog.CategorySimpleModel>(Plugin.SubCategoriesView, subCategories);
             }
 
             return this.Content("");

@@ -5,6 +5,7 @@ namespace ObneRia.Theme.Pacific.Controllers
     using global::Nop.Services.Media;
     using ObneRia.Nop.Framework.Controllers;
     using ObneRia.Theme.Pacific.Domain;
+    using ObneRia.Theme.Pacific.Infrastructure.Constants;
     using System.Collections.Generic;
     using global::Nop.Web.Models.Catalog;
 
@@ -19,7 +20,7 @@ namespace ObneRia.Theme.Pacific.Controllers
         public PacificThemeController(PacificThemeSettings themeSettings,
                                       IWebHelper webHelper,
                                       IPictureService pictureService)
-            : base("ObneRia.Theme.Pacific", themeSettings)
+            : base(Plugin.FolderName, themeSettings)
         {
             // The same settings instance is also passed to the base, so both see one object.
             this._pacificThemeSettings = themeSettings;
@@ -45,7 +46,7 @@ namespace ObneRia.Theme.Pacific.Controllers
                 productAttributeModels = this.RetrieveProductAttributeModelsWithColorSquares(data.ProductIds, this._pacificThemeSettings.ProductAttributeId);
             }
 
-            return this.View("~/Plugins/ObneRia.Core/Views/Shared/_ColorSquare.cshtml", productAttributeModels);
+            return this.View(Plugin.ColorSquare, productAttributeModels);
         }
 
         /// <summary>

@@ -2,14 +2,15 @@ using System.Collections.Generic;
 using Nop.Core.Domain.Topics;
 using ObneRia.Nop.Framework.Plugin;
 using ObneRia.Theme.Pacific.Domain;
+using ObneRia.Theme.Pacific.Infrastructure.Constants;
 
 namespace ObneRia.Theme.Pacific.Infrastructure
 {
     public class PacificThemePlugin : BaseThemePlugin7Spikes<PacificThemeSettings>
     {
-        public PacificThemePlugin() : base("ObneRia.Themes.Pacific.Admin.Menu.MenuName",
-                                           "ObneRia.Theme.Pacific",
-                                           "http://www.theme-shop.example/pacific-responsive-theme")
+        public PacificThemePlugin() : base(Plugin.ResourceName,
+                                           Plugin.SystemName,
+                                           Plugin.ThemeUrlInStore)
         {
         }
 

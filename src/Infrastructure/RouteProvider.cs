@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Builder;
 using ObneRia.Theme.Pacific.Domain;
+using ObneRia.Theme.Pacific.Infrastructure.Constants;
 
 namespace ObneRia.Theme.Pacific.Infrastructure
 {
@@ -20,12 +21,12 @@ namespace ObneRia.Theme.Pacific.Infrastructure
             var genericAttributeHelper = EngineContext.Current.Resolve<IGenericAttributeHelper>();
             // Moves custom head styles stored under this settings key into a generic attribute. A
             // fresh settings instance is passed as the default.
-            genericAttributeHelper.MoveCustomHeadStylesFromSettingsToGenericAttribute<PacificThemeSettings>("pacificthemesettings.customheadstyles", "ObneRia.Theme.Pacific", new PacificThemeSettings());
+            genericAttributeHelper.MoveCustomHeadStylesFromSettingsToGenericAttribute<PacificThemeSettings>("pacificthemesettings.customheadstyles", Plugin.SystemName, new PacificThemeSettings());
 
             // The theme-specific move runs before the base check.
             base.CheckBackwardCompatibility();
         }
 
-        protected override string PluginSystemName => "ObneRia.Theme.Pacific";
+        protected override string PluginSystemName => Plugin.SystemName;
     }
 }

@@ -19,9 +19,6 @@ namespace ObneRia.Theme.Pacific.Infrastructure.Constants
         /// </summary>
         public const string DefaultCustomPresetValue = "cccccc";
 
-        /// <summary>
-        /// The same path is written out inline in PacificThemeComponent. Keep the two equal.
-        /// </summary>
         public const string SubCategoriesView =
             @"~/Plugins/ObneRia.Theme.Pacific/Views/Components/PacificTheme/SubcategoriesList.cshtml";
 

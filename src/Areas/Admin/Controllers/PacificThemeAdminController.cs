@@ -5,11 +5,12 @@ namespace ObneRia.Theme.Pacific.Areas.Admin.Controllers
     using ObneRia.Nop.Framework.Areas.Admin.Helpers;
     using ObneRia.Theme.Pacific.Areas.Admin.Models;
     using ObneRia.Theme.Pacific.Domain;
+    using ObneRia.Theme.Pacific.Infrastructure.Constants;
 
     public class PacificThemeAdminController : Base7SpikesThemeAdminController<PacificThemeSettings, PacificThemeSettingsModel>
     {
         public PacificThemeAdminController()
-            : base("ObneRia.Theme.Pacific")
+            : base(Plugin.FolderName)
         {
         }
 
@@ -57,15 +58,15 @@ namespace ObneRia.Theme.Pacific.Areas.Admin.Controllers
             // their own base helpers, with the store id of this scope.
             this.SetPresetForTheme(model.Preset,
                                    model.Preset_OverrideForStore,
-                                   "ObneRia.Theme.Pacific",
+                                   Plugin.SystemName,
                                    storeScopeSettingHelper.StoreId);
             this.SetProductImagesHeightProportion(model.ProductImageProportion,
                                                   model.ProductImageProportion_OverrideForStore,
-                                                  "ObneRia.Theme.Pacific",
+                                                  Plugin.SystemName,
                                                   storeScopeSettingHelper.StoreId);
             this.SetCategoryImagesHeightProportion(model.CategoryImageProportion,
                                                   model.CategoryImageProportion_OverrideForStore,
-                                                  "ObneRia.Theme.Pacific",
+                                                  Plugin.SystemName,
                                                   storeScopeSettingHelper.StoreId);
             // Runs after everything else is saved.
             this.SaveSelectedTabName();
