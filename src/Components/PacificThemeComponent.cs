@@ -39,15 +39,11 @@ namespace ObneRia.Theme.Pacific.Components
 
         private IViewComponentResult ShowSubCategoriesInCategoryItemBox(object additionalData)
         {
-            int categoryId;
-
             // additionalData must convert through ToString to an int, such as 5 or "5". Anything
             // else, including null, renders empty content.
-            if (additionalData != null && int.TryParse(additionalData.ToString(), out categoryId))
+            if (additionalData != null && int.TryParse(additionalData.ToString(), out int categoryId))
             {
-                var subCategories = this.PrepareCategorySimpleModel(categoryId);
-
-                return this.View<global::Nop.Web.Models.Catalog.CategorySimpleModel>(Plugin.SubCategoriesView, subCategories);
+                return this.View(Plugin.SubCategoriesView, this.PrepareCategorySimpleModel(categoryId));
             }
 
             return this.Content("");

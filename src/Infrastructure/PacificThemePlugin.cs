@@ -19,25 +19,23 @@ namespace ObneRia.Theme.Pacific.Infrastructure
             get
             {
                 // The FAQ topic is created with the theme. It is listed in the first footer column
-                // and kept out of the sitemap.
-                var topicsToAdd = new List<Topic>
-                                  {
-                                      new Topic
-                                      {
-                                          // The topic is found by this system name, so renaming it
-                                          // orphans any topic that already exists.
-                                          SystemName = "faq",
-                                          IncludeInSitemap = false,
-                                          IsPasswordProtected = false,
-                                          Title = "Frequently Asked Questions",
-                                          Body =
-                                              "Put your frequently asked questions here. You can edit this in the admin panel.",
-                                          IncludeInFooterColumn1 = true
-                                      }
-                                  };
-
-                // A new list is built on every get, so callers never share or change one instance.
-                return topicsToAdd;
+                // and kept out of the sitemap. A new list is built on every get, so callers never
+                // share or change one instance.
+                return new List<Topic>
+                       {
+                           new Topic
+                           {
+                               // The topic is found by this system name, so renaming it
+                               // orphans any topic that already exists.
+                               SystemName = "faq",
+                               IncludeInSitemap = false,
+                               IsPasswordProtected = false,
+                               Title = "Frequently Asked Questions",
+                               Body =
+                                   "Put your frequently asked questions here. You can edit this in the admin panel.",
+                               IncludeInFooterColumn1 = true
+                           }
+                       };
             }
         }
     }    

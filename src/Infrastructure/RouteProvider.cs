@@ -21,7 +21,7 @@ namespace ObneRia.Theme.Pacific.Infrastructure
             var genericAttributeHelper = EngineContext.Current.Resolve<IGenericAttributeHelper>();
             // Moves custom head styles stored under this settings key into a generic attribute. A
             // fresh settings instance is passed as the default.
-            genericAttributeHelper.MoveCustomHeadStylesFromSettingsToGenericAttribute<PacificThemeSettings>("pacificthemesettings.customheadstyles", Plugin.SystemName, new PacificThemeSettings());
+            genericAttributeHelper.MoveCustomHeadStylesFromSettingsToGenericAttribute("pacificthemesettings.customheadstyles", Plugin.SystemName, new PacificThemeSettings());
 
             // The theme-specific move runs before the base check.
             base.CheckBackwardCompatibility();
