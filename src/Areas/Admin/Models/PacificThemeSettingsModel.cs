@@ -6,6 +6,7 @@ namespace ObneRia.Theme.Pacific.Areas.Admin.Models
 
     using global::Nop.Web.Framework.Mvc.ModelBinding;
     using ObneRia.Nop.Framework.Areas.Admin.Models;
+    using ObneRia.Theme.Pacific.Infrastructure.Constants;
 
     /// <summary>
     /// Admin form for the theme. Each setting pairs with an _OverrideForStore flag that decides
@@ -21,8 +22,7 @@ namespace ObneRia.Theme.Pacific.Areas.Admin.Models
             // Only "grid" and "list" are offered for AssociatedProductsViewMode.
             this.SupportedAssociatedProductsViewModes = new SelectList(new List<string>() { "grid", "list" });
 
-            // The last entry equals Plugin.DefaultCustomPresetValue. The options in this list are
-            // the values Preset may take.
+            // The options in this list are the values Preset may take.
             this.Presets = new List<string>()
                            {
                                "c09e6c",
@@ -30,7 +30,7 @@ namespace ObneRia.Theme.Pacific.Areas.Admin.Models
                                "f5a64a",
                                "6bb77f",
                                "445ea1",
-                               "cccccc"
+                               Plugin.DefaultCustomPresetValue
                            };
 
             this.HomePageCategoryboxLayouts = new List<SelectListItem>()
